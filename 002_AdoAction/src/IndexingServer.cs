@@ -621,7 +621,7 @@ namespace AdoAction
 			clsAd.DontLogErrorToDataBase=true;
 			if (intMaxRows!=0)
 				clsAd.MaxRows = intMaxRows;
-			clsAd.DataBaseType=AdoActions.DataBaseTypeEnum.OleDb;
+			clsAd.DataBaseType=Constant.Constants.DataBaseTypeEnum.OleDb;
 			clsAd.ConnectionString= _connectString;
 			clsAd.SqlString = mstrFullCommandString;
 			DataView dvFiles=clsAd.SelectDataView();
@@ -662,7 +662,7 @@ namespace AdoAction
 			clsAd.DontLogErrorToDataBase=true;
 			if (intMaxRows!=0)
 				clsAd.MaxRows = intMaxRows;
-			DataView dvFiles=clsAd.SelectDataView(AdoActions.DataBaseTypeEnum.OleDb,_connectString,mstrFullCommandString);
+			DataView dvFiles=clsAd.SelectDataView(Constant.Constants.DataBaseTypeEnum.OleDb,_connectString,mstrFullCommandString);
 			mintNrMatches=0;
 			
 			if (!clsAd.ErrorMessage.Equals(""))

@@ -1,5 +1,4 @@
 using System;
-using MSDATASRC;
 using System.Data.SqlClient;
 using System.IO;
 using System.Text;

@@ -11,7 +11,7 @@ namespace AdoAction
 		private static string strConnectionString = "";
 		private static int intShellCommandTimeOut = 0;
 		private static int intErrTrapStackCount = 0;
-		private static AdoActions.DataBaseTypeEnum dbtDataBaseType = AdoActions.DataBaseTypeEnum.SqlClient;
+		private static Constant.Constants.DataBaseTypeEnum dbtDataBaseType = Constant.Constants.DataBaseTypeEnum.SqlClient;
 		private static string strWebErrorTrapFileName = "";
 		#region properties
 		public static string ConnectionString
@@ -29,7 +29,7 @@ namespace AdoAction
 			set{intErrTrapStackCount = value;}
 			get{return intErrTrapStackCount;}
 		} //end ErrTrapStackCount
-		public static AdoActions.DataBaseTypeEnum DataBaseType
+		public static Constant.Constants.DataBaseTypeEnum DataBaseType
 		{
 			set{dbtDataBaseType = value;}
 			get{return dbtDataBaseType;}
