@@ -987,9 +987,44 @@ namespace AdoAction
 			return -3; // could not read the target file
 		}
 
-		public int CompareDirectories()
+		public int CompareDirectories() // same files (relative paths, subfolders included) with the same sizes?
 		{
-			return -1;
+			if (mstrDirectorySource == "" || mstrDirectoryTarget == "")
+			{
+				//-1: specify Source and Target Directory Names!
+				FWriteLog my_Write_Log = new FWriteLog();
+				my_Write_Log.WriteLog("CompareDirectories used with no source or target DirectoryName specified!");
+				my_Write_Log = null;
+				return -1;
+			}
+			DirectoryInfo my_Source_Directory_Info = new DirectoryInfo(mstrDirectorySource);
+			DirectoryInfo my_Target_Directory_Info = new DirectoryInfo(mstrDirectoryTarget);
+			if (! my_Source_Directory_Info.Exists || ! my_Target_Directory_Info.Exists)
+			{
+				FWriteLog my_Write_Log = new FWriteLog();
+				my_Write_Log.WriteLog("CompareDirectories - Source or Target Directory does not exist!");
+				my_Write_Log = null;
+				return -3;
+			}
+			FileInfo[] my_Source_Files = my_Source_Directory_Info.GetFiles("*", SearchOption.AllDirectories);
+			FileInfo[] my_Target_Files = my_Target_Directory_Info.GetFiles("*", SearchOption.AllDirectories);
+			if (my_Source_Files.Length != my_Target_Files.Length)
+			{
+				//-2: directories differ
+				return -2;
+			}
+			foreach (FileInfo my_Source_File_Info in my_Source_Files)
+			{
+				string my_Relative_Name = my_Source_File_Info.FullName.Substring(my_Source_Directory_Info.FullName.Length).TrimStart(Path.DirectorySeparatorChar);
+				FileInfo my_Target_File_Info = new FileInfo(Path.Combine(my_Target_Directory_Info.FullName, my_Relative_Name));
+				if (! my_Target_File_Info.Exists || my_Target_File_Info.Length != my_Source_File_Info.Length)
+				{
+					//-2: directories differ
+					return -2;
+				}
+			}
+			//0: no error - same files with the same sizes
+			return 0;
 		}
 	} // public class FileStuff
 } // namespace AdoAction
