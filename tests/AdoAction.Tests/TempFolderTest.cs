@@ -32,7 +32,7 @@ namespace AdoAction.Tests
 			return File.Exists(strLog) ? File.ReadAllText(strLog) : "";
 		} //end ErrorLogText
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			Environment.CurrentDirectory = mstrOldDirectory;
 			Directory.Delete(mstrFolder, true);
