@@ -39,8 +39,9 @@ namespace AdoActionExample
 			TFObjText.FileName = FSObjFile.FileTarget;
 			TFObjText.String11 = "Hello";
 			TFObjText.String12 = "Goodbye";
-			Console.WriteLine("ReplaceWriteFullText Hello -> Goodbye: " + TFObjText.ReplaceWriteFullText());
-			if (TFObjText.GetFullText() == 0)
+			int intRetVal = TFObjText.ReplaceWriteFullText();
+			Console.WriteLine("ReplaceWriteFullText Hello -> Goodbye: " + intRetVal);
+			if (intRetVal == 0 && TFObjText.GetFullText() == 0)
 				Console.WriteLine("copy now reads: " + TFObjText.FullText);
 
 			FWriteLog FObjLog = new FWriteLog();
