@@ -172,9 +172,10 @@ namespace AdoAction
 							//0: no error
 							return 0;
 						}
+						return -2; // could not delete file
 					}
 				}
-				catch {}
+				catch { return -2; }
 				if (my_Directory_Name != "")
 				{
 					try

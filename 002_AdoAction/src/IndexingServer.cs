@@ -97,6 +97,7 @@ namespace AdoAction
 
 		private string mstrAttributesHdrSearch="";
 		private string mstrContentsSearch = "";
+		private string mstrSearchContents = "";
 		private string mstrHdrSearch = "";
 		private string mstrFreeFormSearch = "";
 
@@ -249,6 +250,7 @@ namespace AdoAction
 		{
 			string strFullSs;
 			string strTempPath;
+			mstrSearchContents="";
 
 			if (!mstrFreeFormSearch.Equals(""))
                 mstrFullCommandString = " select Characterization,DocTitle,Path, docauthor, docsubject, doccomments, doccategory, dockeywords, docRevNumber "  + mstrScopeWhereString+mstrFreeFormSearch;
@@ -269,7 +271,7 @@ namespace AdoAction
 
 				strFullSs=MakeQuotesString(strTempPath);
 				strFullSs=" CONTAINS('"+strFullSs+"')";
-				mstrContentsSearch=strFullSs;
+				mstrSearchContents=strFullSs;
 			}
 			return 0;
 		} // MakeSearchString
@@ -588,12 +590,12 @@ namespace AdoAction
 						strSearchCmd=strSearchCmd+" ( "+mstrSearchDocRevNumber+" ) ";
 					intNotFirst++;
 				}
-				if (!mstrContentsSearch.Equals(""))
+				if (!mstrSearchContents.Equals(""))
 				{
 					if (intNotFirst>0)
-						strSearchCmd=strSearchCmd+" AND ( "+mstrContentsSearch+" ) ";
+						strSearchCmd=strSearchCmd+" AND ( "+mstrSearchContents+" ) ";
 					else
-						strSearchCmd=strSearchCmd+" ( "+mstrContentsSearch+" ) ";
+						strSearchCmd=strSearchCmd+" ( "+mstrSearchContents+" ) ";
 					intNotFirst++;
 				}
 
@@ -658,7 +660,8 @@ namespace AdoAction
 			if (strDelimiter.Equals(""))
 				strDelimiter="$";
 			AdoActions clsAd = new AdoActions();
-			string _connectString = "Provider=MSIDXS;";
+			if (mstrISCatalog=="") mstrISCatalog="System";
+			string _connectString = "Provider=MSIDXS;Data Source="+mstrISCatalog+";";
 			clsAd.DontLogErrorToDataBase=true;
 			if (intMaxRows!=0)
 				clsAd.MaxRows = intMaxRows;

@@ -256,7 +256,15 @@ namespace AdoAction
 					} //end catching error converting to decimal!
 					break;
 				case "BLN":
-					mblnValue = Convert.ToBoolean(mstrValue);
+					try
+					{
+						mblnValue = Convert.ToBoolean(mstrValue);
+					}
+					catch
+					{
+						Debug.Write("");
+						mblnValue = false;
+					} //end catching error converting to boolean!
 					break;
 				case "DTM":
 					if (mstrValue.Equals(""))

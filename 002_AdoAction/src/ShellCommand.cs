@@ -115,7 +115,7 @@ namespace AdoAction
 			} //end if zero length command issued
 			blnIsCmdExeCommand = true;
 			strCommandLine = "robocopy.exe " + QuoteArgument(SourceDirectory) + " " + QuoteArgument(DestinationDirectory) + " /E /W:" + RobocopyWaitSeconds.ToString() + " /R:" + RobocopyRetries.ToString();
-			RunShellCommand();
+			returnValue = RunShellCommand();
 			return returnValue;
 		} //end public int RunRobocopy()
 		public int RunShellCommand()
@@ -255,6 +255,7 @@ namespace AdoAction
 				} //end catching closing main window
 				try
 				{
+					if (! pProcess.HasExited) pProcess.Kill();
 					pProcess.Close();
 				}
 				catch

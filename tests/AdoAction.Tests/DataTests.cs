@@ -69,6 +69,7 @@ namespace AdoAction.Tests
 		{
 			Assert.Equal("", ParamStatic.GetValueFromKey("STR_TEST_MISSING"));
 			Assert.Equal(-999999, ParamStatic.GetIntValueFromKey("INT_TEST_BAD"));
+			Assert.False(ParamStatic.GetBooleanValueFromKey("BLN_TEST_MISSING"));
 		}
 	} //end class ParamStaticTests
 } //end namespace AdoAction.Tests

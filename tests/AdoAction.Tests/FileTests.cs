@@ -88,6 +88,16 @@ namespace AdoAction.Tests
 			File.WriteAllText(FSObjFile.FileTarget, "x");
 			Assert.Equal(0, FSObjFile.PreDelFileCreateDirectory());
 			Assert.False(File.Exists(FSObjFile.FileTarget));
+			File.WriteAllText(FSObjFile.FileTarget, "x");
+			System.Diagnostics.Process.Start("chattr", "+i " + FSObjFile.FileTarget).WaitForExit();
+			try
+			{
+				Assert.Equal(-2, FSObjFile.PreDelFileCreateDirectory());
+			}
+			finally
+			{
+				System.Diagnostics.Process.Start("chattr", "-i " + FSObjFile.FileTarget).WaitForExit();
+			} //end undeletable target file
 
 			Directory.CreateDirectory(InFolder("three"));
 			FSObjFile = new FileStuff();

@@ -33,10 +33,12 @@ namespace AdoAction.Tests
 		public void RunningPastTheTimeOutGivesMinusThree()
 		{
 			ShellCommand SCObjShell = new ShellCommand();
-			SCObjShell.CommandLine = Script("sleep 2");
+			SCObjShell.CommandLine = Script("trap '' TERM; sleep 1; touch " + InFolder("finished"));
 			SCObjShell.CommandTimeOut = 200;
 			Assert.Equal(-3, SCObjShell.RunShellCommand());
 			Assert.Contains("process exceeded command timeout", ErrorLogText());
+			System.Threading.Thread.Sleep(1500);
+			Assert.False(File.Exists(InFolder("finished")));
 		}
 
 		[Fact]
@@ -95,8 +97,9 @@ namespace AdoAction.Tests
 			ISObjSearch.DocTitle = "Annual Report";
 			ISObjSearch.ContentsSearch = "the history of Rome";
 			Assert.Null(ISObjSearch.ProcessSearchDataView());
+			Assert.Null(ISObjSearch.ProcessSearchDataView());
 			Assert.Equal(-1, ISObjSearch.NrMatches);
-			Assert.Contains(mstrFieldList + @" FROM SCOPE('""C:\\Docs""') WHERE  (  FREETEXT(docTitle,'annual') AND FREETEXT(docTitle,'report')  )  AND (  CONTAINS(' ""history"" AND ""rome"" ') ) ", mlstListener.Written);
+			Assert.Equal(2, mlstListener.Written.FindAll(strWritten => strWritten == mstrFieldList + @" FROM SCOPE('""C:\\Docs""') WHERE  (  FREETEXT(docTitle,'annual') AND FREETEXT(docTitle,'report')  )  AND (  CONTAINS(' ""history"" AND ""rome"" ') ) ").Count);
 		}
 
 		[Fact]
@@ -104,6 +107,9 @@ namespace AdoAction.Tests
 		{
 			IndexingServer ISObjSearch = new IndexingServer();
 			ISObjSearch.Scope = @"C:\Docs";
+			Assert.Null(ISObjSearch.ProcessSearchDataView());
+			Assert.Equal(-3, ISObjSearch.NrMatches);
+			ISObjSearch.ContentsSearch = "the 'of'";
 			Assert.Null(ISObjSearch.ProcessSearchDataView());
 			Assert.Equal(-3, ISObjSearch.NrMatches);
 		}
