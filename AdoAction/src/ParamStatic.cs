@@ -84,13 +84,13 @@ namespace AdoAction
 		{
 			int returnValue = -1;
 			DataView DVView = new System.Data.DataView();
-			AdoActions AdoAcctObjActions = new AdoActions();
-			AdoAcctObjActions.SqlString = "PParameters_Select";
-			AdoAcctObjActions.CommandTypeIsStoredProcedure = true;
+			AdoActions AdoObjActions = new AdoActions();
+			AdoObjActions.SqlString = "PParameters_Select";
+			AdoObjActions.CommandTypeIsStoredProcedure = true;
 			try
 			{
 				hashTable.Clear();
-				DVView = AdoAcctObjActions.SelectDataView();
+				DVView = AdoObjActions.SelectDataView();
                 foreach (DataRowView drvRecord in DVView)
 					hashTable.Add(drvRecord[0].ToString(),drvRecord[1].ToString());
                 returnValue = 0;
@@ -101,7 +101,7 @@ namespace AdoAction
 				returnValue = ETObjError.LogError(ex);
 				returnValue = -1;
 			} //end of trys and catches!
-			AdoAcctObjActions = null;
+			AdoObjActions = null;
 			return returnValue;
 		} //end LoadHashTable
 		public static long GetLongValueFromKey(string strKey)
