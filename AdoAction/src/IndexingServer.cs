@@ -350,12 +350,11 @@ namespace AdoAction
 
 		private int MakeSearchDocTitle()
 		{
-			int jj=0;
 			mstrSearchDocTitle="";
 			if (!mstrDocTitle.Equals(""))
 			{
 				mstrHdrSearch=mstrDocTitle;
-				jj=MakeSearchSSHdr();
+				MakeSearchSSHdr();
 				mstrSearchDocTitle=mstrAttributesHdrSearch.Replace("docAttribute","docTitle");
 				mstrAttributesHdrSearch = "";
 				mstrHdrSearch = "";
@@ -365,12 +364,11 @@ namespace AdoAction
 
 		private int MakeSearchDocSubject()
 		{
-			int jj=0;
 			mstrSearchDocSubject="";
 			if (!mstrDocSubject.Equals(""))
 			{
 				mstrHdrSearch=mstrDocSubject;
-				jj=MakeSearchSSHdr();
+				MakeSearchSSHdr();
 				mstrSearchDocSubject=mstrAttributesHdrSearch.Replace("docAttribute","docSubject");
 				mstrAttributesHdrSearch = "";
 				mstrHdrSearch = "";
@@ -380,12 +378,11 @@ namespace AdoAction
 
 		private int MakeSearchDocCategory()
 		{
-			int jj=0;
 			mstrSearchDocCategory="";
 			if (!mstrDocCategory.Equals(""))
 			{
 				mstrHdrSearch=mstrDocCategory;
-				jj=MakeSearchSSHdr();
+				MakeSearchSSHdr();
 				mstrSearchDocCategory=mstrAttributesHdrSearch.Replace("docAttribute","docCategory");
 				mstrAttributesHdrSearch = "";
 				mstrHdrSearch = "";
@@ -395,12 +392,11 @@ namespace AdoAction
 
 		private int MakeSearchDocKeywords()
 		{
-			int jj=0;
 			mstrSearchDocKeywords="";
 			if (!mstrDocKeywords.Equals(""))
 			{
 				mstrHdrSearch=mstrDocKeywords;
-				jj=MakeSearchSSHdr();
+				MakeSearchSSHdr();
 				mstrSearchDocKeywords=mstrAttributesHdrSearch.Replace("docAttribute","docKeywords");
 				mstrAttributesHdrSearch = "";
 				mstrHdrSearch = "";
@@ -410,12 +406,11 @@ namespace AdoAction
 
 		private int MakeSearchDocComments()
 		{
-			int jj=0;
 			mstrSearchDocComments="";
 			if (!mstrDocComments.Equals(""))
 			{
 				mstrHdrSearch=mstrDocComments;
-				jj=MakeSearchSSHdr();
+				MakeSearchSSHdr();
 				mstrSearchDocComments=mstrAttributesHdrSearch.Replace("docAttribute","docComments");
 				mstrAttributesHdrSearch = "";
 				mstrHdrSearch = "";
@@ -425,12 +420,11 @@ namespace AdoAction
 
 		private int MakeSearchDocAuthor()
 		{
-			int jj=0;
 			mstrSearchDocAuthor="";
 			if (!mstrDocAuthor.Equals(""))
 			{
 				mstrHdrSearch=mstrDocAuthor;
-				jj=MakeSearchSSHdr();
+				MakeSearchSSHdr();
 				mstrSearchDocAuthor=mstrAttributesHdrSearch.Replace("docAttribute","docAuthor");
 				mstrAttributesHdrSearch = "";
 				mstrHdrSearch = "";
@@ -439,12 +433,11 @@ namespace AdoAction
 		} // MakeSearchDocAuthor
 		private int MakeSearchDocRevNumber()
 		{
-			int jj=0;
 			mstrSearchDocRevNumber="";
 			if (!mstrDocRevNumber.Equals(""))
 			{
 				mstrHdrSearch=mstrDocRevNumber;
-				jj=MakeSearchSSHdr();
+				MakeSearchSSHdr();
 				mstrSearchDocRevNumber=mstrAttributesHdrSearch.Replace("docAttribute","docRevNumber");
 				mstrAttributesHdrSearch = "";
 				mstrHdrSearch = "";
