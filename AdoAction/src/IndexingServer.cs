@@ -249,7 +249,7 @@ namespace AdoAction
 		private int MakeSearchString()
 		{
 			string strFullSs;
-			string strTempPath;
+			string strTempSearch;
 			mstrSearchContents="";
 
 			if (!mstrFreeFormSearch.Equals(""))
@@ -261,15 +261,15 @@ namespace AdoAction
 			if (mstrFreeFormSearch.Equals(""))
 			if (!mstrContentsSearch.Equals(""))
 			{
-				strTempPath=" "+mstrContentsSearch.Trim().ToLower()+" ";
-				strTempPath=RemoveReservedWords(strTempPath);
-				if (strTempPath.Equals(""))
+				strTempSearch=" "+mstrContentsSearch.Trim().ToLower()+" ";
+				strTempSearch=RemoveReservedWords(strTempSearch);
+				if (strTempSearch.Equals(""))
 				{
 					mintNrMatches=0;
 					return -1;
 				}
 
-				strFullSs=MakeQuotesString(strTempPath);
+				strFullSs=MakeQuotesString(strTempSearch);
 				strFullSs=" CONTAINS('"+strFullSs+"')";
 				mstrSearchContents=strFullSs;
 			}
@@ -282,41 +282,41 @@ namespace AdoAction
 			string strFinalOp="";
 			int intSpotIndx = -1;
 			int intNewLen;
-			string strTempPathCopy="";
+			string strTempSearchCopy="";
 
-			strTempPathCopy=strInputString;
+			strTempSearchCopy=strInputString;
 
 			int intMax=1000;	// if this gets larger than 1000, something is wrong
 			for(int intW=0;intW<intMax; intW++)
 			{
-				strTempPathCopy=strTempPathCopy.Trim();
+				strTempSearchCopy=strTempSearchCopy.Trim();
 				intSpotIndx=0;
-				intSpotIndx=strTempPathCopy.IndexOf(" ",intSpotIndx);
+				intSpotIndx=strTempSearchCopy.IndexOf(" ",intSpotIndx);
 				if (intSpotIndx<=0)
 				{
-					strRop=strTempPathCopy;
-					strTempPathCopy="";
+					strRop=strTempSearchCopy;
+					strTempSearchCopy="";
 				}
 				else
 				{
 					try
 					{
-						strRop=strTempPathCopy.Substring(0,intSpotIndx);
+						strRop=strTempSearchCopy.Substring(0,intSpotIndx);
 					}
 					catch
 					{
 						break;		// big error
 					}
-					intNewLen=strTempPathCopy.Length;
+					intNewLen=strTempSearchCopy.Length;
 					try
 					{
-						strTempPathCopy=strTempPathCopy.Substring(intSpotIndx+1,intNewLen-intSpotIndx-1);
+						strTempSearchCopy=strTempSearchCopy.Substring(intSpotIndx+1,intNewLen-intSpotIndx-1);
 					}
 					catch
 					{
 						break; // big error
 					}
-					strTempPathCopy=strTempPathCopy.Trim();
+					strTempSearchCopy=strTempSearchCopy.Trim();
 				}
 
 				switch(strRop.ToUpper())
@@ -338,7 +338,7 @@ namespace AdoAction
 						break;
 				}
 				strFinalOp=strFinalOp+" "+strRop+" " ;
-				if (strTempPathCopy.Equals("")) break;
+				if (strTempSearchCopy.Equals("")) break;
 			} // INFIN loop
 			strFinalOp=strFinalOp.Replace("  "," ");
 			strFinalOp=strFinalOp.Replace("  "," ");
@@ -447,25 +447,25 @@ namespace AdoAction
 		private int MakeSearchSSHdr()
 		{
 			string strFullSs = "";
-			string strTempPath="";
+			string strTempSearch="";
 			mstrAttributesHdrSearch="";
 			if (mstrFreeFormSearch.Equals(""))
 			if (!mstrHdrSearch.Equals(""))
 			{
 				if (mstrAttributesHdrSearch.Equals(""))
 				{
-					strTempPath=" "+mstrHdrSearch.Trim().ToLower()+" ";
-					strTempPath=RemoveReservedWords(strTempPath);
-					strTempPath=RemoveNearHdr(strTempPath);
+					strTempSearch=" "+mstrHdrSearch.Trim().ToLower()+" ";
+					strTempSearch=RemoveReservedWords(strTempSearch);
+					strTempSearch=RemoveNearHdr(strTempSearch);
 
-					if (strTempPath.Equals(""))
+					if (strTempSearch.Equals(""))
 					{
 						mintNrMatches=0;
 						return -1;
 					}
 
 
-					strFullSs=MakeQuotesString(strTempPath);
+					strFullSs=MakeQuotesString(strTempSearch);
 					strFullSs=strFullSs.Replace(" \"", " FREETEXT(docAttribute,'"); 
 					strFullSs=strFullSs.Replace("\" ", "') "); 
 					mstrAttributesHdrSearch = strFullSs ;
