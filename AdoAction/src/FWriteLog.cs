@@ -127,7 +127,7 @@ namespace AdoAction
 					return strFileName;
 				}
 			}
-			string strWebPath=AppDomain.CurrentDomain.BaseDirectory.ToString();
+			string strWebPath=AppDomain.CurrentDomain.BaseDirectory;
 			string strTemp1=strWebPath.Substring(0,strWebPath.Length-1);
 
 			//strWebPath is the website path

@@ -57,7 +57,7 @@ namespace AdoAction
 			get { return strDelimiter; }
 			set { 
 				strDelimiter = value; 
-				;}
+				}
 		} // Delimiter
 
 

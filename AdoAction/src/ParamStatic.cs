@@ -273,7 +273,7 @@ namespace AdoAction
 					{
 						try
 						{
-							mdtmValue = Convert.ToDateTime(mstrValue); ;
+							mdtmValue = Convert.ToDateTime(mstrValue);
 						}
 						catch
 						{

@@ -297,7 +297,7 @@ namespace AdoAction
 				catch
 				{
 					FWriteLog FObjLog = new FWriteLog();
-					lngRetVal = FObjLog.WriteLog("Problem in ShellCommand - could not delete temporary batch file: " + strUseCommandFileName.ToString(),"");
+					lngRetVal = FObjLog.WriteLog("Problem in ShellCommand - could not delete temporary batch file: " + strUseCommandFileName,"");
 					FObjLog = null;
 				} //end catching error trying to delete batch file
 			} //end if this is a command exe process which wrote a temporary command file
